@@ -1,0 +1,7 @@
+namespace Zalvotia.Highway.MaintenanceVehicle.Records.Dtos
+{
+    public class HmvRecordEto
+    {
+        public string Imei { get; set; }
+    }
+}
